@@ -1,0 +1,24 @@
+using UnityEngine;
+
+// Designed For setting tree, object positions on terrain
+
+[AddComponentMenu("Terrain/Cling to Terrain")]
+public class ClingToTerrain : MonoBehaviour
+{
+	public float terrainHeight;
+
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// SampleHeight returns height relative to the terrain's own position, so this matches
+		// world Y only when the active terrain sits at Y = 0.
+		terrainHeight = Terrain.activeTerrain.SampleHeight (transform.position);
+		transform.position = new Vector3 (transform.position.x, terrainHeight, transform.position.z);
+	}
+}
