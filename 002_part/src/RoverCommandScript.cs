@@ -132,7 +132,7 @@ public class RoverCommandScript : MonoBehaviour {
 				MouseLook test2 = (MouseLook)activeCamera.GetComponent("MouseLook");
 				if(test2) {
 					test2.toggleNavigation () ;
-					Screen.showCursor = !(test1.checkNavigation());
+					Screen.showCursor = !(test2.checkNavigation());
 				}
 			} else {
 				test1.toggleNavigation();
