@@ -10,12 +10,12 @@ namespace UnityEngine
 {
 	public class Rigidbody : Component
 	{
-		public float mass = 1;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public float maxAngularVelocity = 7;
 
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
+		// A force on a body of unit mass, over one frame.
+		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; }
 	}
 
 	public class Collider : Component
