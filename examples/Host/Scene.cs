@@ -87,7 +87,7 @@ public static class Scene
 			Add("Top" + i, chassis, 0, 1.5f, i * 0.4f - 1.2f).active = false;
 		Add("Dock", chassis, 0, 0, 2.5f).transform.localScale = new Vector3(1, 1, 0.002f);
 		Add("Step", chassis, -1.5f, -1, 0);
-		Light interior = AddLight("InteriorLight", chassis, 0, 1, 0);
+		AddLight("InteriorLight", chassis, 0, 1, 0);
 		AddWheel("LeftMidWheelJoint", chassis, -1.5f);
 		AddWheel("RightMidWheelJoint", chassis, 1.5f);
 		GameObject northPole = Add("NorthPole", null, 0, 0, 1000);

@@ -71,13 +71,7 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object obj)
 		{
-			var gameObject = obj as GameObject;
-			if (gameObject == null) {
-				var component = (Component)obj;
-				component.gameObject.components.Remove(component);
-				component.destroyed = true;
-				return;
-			}
+			var gameObject = (GameObject)obj;
 			gameObject.transform.parent = null;
 			foreach (Transform child in gameObject.transform.children.ToList())
 				DestroyImmediate(child.gameObject);
