@@ -68,6 +68,10 @@ public class JobTests : SceneTest
 		Assert.Equal(new[] { 50, 46, 44, 42, 40.0 }, LinksBack(end));
 		Run("move " + end.name + " -20 6.75 47", "5");
 		Assert.Equal(new[] { 47, 44, 42, 40.0 }, LinksBack(end));
+		Run("move " + end.name + " -20 6.75 42.5", "2");
+		Run("move " + end.name + " -20 6.75 41", "2");
+		Assert.Equal(new[] { 41.0 }, LinksBack(end));
+		Assert.False(root);
 	}
 
 	static double[] LinksBack(CloneObject end)
@@ -121,6 +125,10 @@ public class JobTests : SceneTest
 		Assert.Equal(0.01f, Get<BlastOff>("AscentVehicle").mySpeed);
 		Run("50");
 		Assert.Equal(home, Position("AscentVehicle"));
+		Run("set AscentVehicle resetTime 0", "LeftShift L", "10");
+		float climbed = Position("AscentVehicle").y;
+		Run("1");
+		Assert.True(Position("AscentVehicle").y > climbed);
 	}
 
 	[Fact]

@@ -16,9 +16,9 @@ public class ClingToTerrain : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// SampleHeight returns height relative to the terrain's own position, so this matches
-		// world Y only when the active terrain sits at Y = 0.
+		// SampleHeight returns height relative to the terrain's own position, so the terrain's Y is
+		// added to place the object in world space.
 		terrainHeight = Terrain.activeTerrain.SampleHeight (transform.position);
-		transform.position = new Vector3 (transform.position.x, terrainHeight, transform.position.z);
+		transform.position = new Vector3 (transform.position.x, terrainHeight + Terrain.activeTerrain.transform.position.y, transform.position.z);
 	}
 }

@@ -107,8 +107,9 @@ public class CloneObject : MonoBehaviour
         set
         {
             m_previousClone = value;
-            // Throws if assigned null, because the new link's index is read without a null check.
-            index = m_previousClone.index + 1;
+            // A copy left with no previous link keeps its index.
+            if (m_previousClone != null)
+                index = m_previousClone.index + 1;
         }
     }
     public CloneObject m_endClone;

@@ -32,6 +32,7 @@ public class BlastOff : MonoBehaviour {
 		if(Input.GetKey(KeyCode.RightShift) || Input.GetKey(KeyCode.LeftShift))
 		{
 			sideJet = 0;
+			newTime = Time.frameCount + decisionSpeed;
 		}
 	}
 	public void FixedUpdate ()

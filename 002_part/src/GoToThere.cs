@@ -19,7 +19,7 @@ public class GoToThere : MonoBehaviour {
 				position = Terrain.activeTerrain.SampleHeight(this.transform.position);
 
 				// Snaps the vehicle to the terrain height each step so it follows the ground.
-				this.transform.position = new Vector3(this.transform.position.x,position,this.transform.position.z);
+				this.transform.position = new Vector3(this.transform.position.x,position + Terrain.activeTerrain.transform.position.y,this.transform.position.z);
 
 			}
 			else

@@ -341,8 +341,9 @@ public class RoverCommandScript : MonoBehaviour {
 		bool wasStopped = vehicleStopped;
 			
 			
-		// The digit keys pick an index here. Holding Shift then toggles lights[index - 1] in
-		// FindObjectsOfType order and clears the index.
+		// The digit keys pick a light index for this step, in a local apart from the camera index.
+		// Holding Shift then toggles lights[index - 1] in FindObjectsOfType order.
+		int setCamera = 0;
 		if(Input.GetKeyDown(KeyCode.Alpha2))
 				setCamera = 2;
 		else if (Input.GetKeyDown(KeyCode.Alpha4))

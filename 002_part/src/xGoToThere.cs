@@ -24,7 +24,7 @@ if  (myTarget[currentTarget]){
 				 // Snaps to the terrain height after each step, so the path follows the ground;
 				 // this requires an active terrain.
 				 var position = Terrain.activeTerrain.SampleHeight(transform.position);
-				 transform.position = new Vector3(transform.position.x, position, transform.position.z);
+				 transform.position = new Vector3(transform.position.x, position + Terrain.activeTerrain.transform.position.y, transform.position.z);
 
 
 		
