@@ -127,16 +127,16 @@ public class RoverCommandScript : MonoBehaviour {
 			showSplash = false;
 		}
 		if (Input.GetButtonDown ("Fire2")) {
-			OldMouseLook test1 = (OldMouseLook)activeCamera.GetComponent("OldMouseLook");
-			if(!test1) {
-				MouseLook test2 = (MouseLook)activeCamera.GetComponent("MouseLook");
-				if(test2) {
-					test2.toggleNavigation () ;
-					Screen.showCursor = !(test2.checkNavigation());
+			OldMouseLook oldMouseLook = (OldMouseLook)activeCamera.GetComponent("OldMouseLook");
+			if(!oldMouseLook) {
+				MouseLook mouseLook = (MouseLook)activeCamera.GetComponent("MouseLook");
+				if(mouseLook) {
+					mouseLook.toggleNavigation () ;
+					Screen.showCursor = !(mouseLook.checkNavigation());
 				}
 			} else {
-				test1.toggleNavigation();
-				Screen.showCursor = !(test1.checkNavigation());
+				oldMouseLook.toggleNavigation();
+				Screen.showCursor = !(oldMouseLook.checkNavigation());
 			}
 		}
 
@@ -159,21 +159,21 @@ public class RoverCommandScript : MonoBehaviour {
 				}
 			}
 	
-			Transform mysunShield = null;
+			Transform sunShieldPiece = null;
 				if(sunShieldCount==5)
-					mysunShield = transform.Find("Chasis/Top5");
+					sunShieldPiece = transform.Find("Chasis/Top5");
 				else if(sunShieldCount==4)
-					mysunShield = transform.Find("Chasis/Top4");
+					sunShieldPiece = transform.Find("Chasis/Top4");
 				else if(sunShieldCount==3)
-					mysunShield = transform.Find("Chasis/Top3");
+					sunShieldPiece = transform.Find("Chasis/Top3");
 				else if(sunShieldCount==2)
-					mysunShield = transform.Find("Chasis/Top2");
+					sunShieldPiece = transform.Find("Chasis/Top2");
 				else if(sunShieldCount==1)
-					mysunShield = transform.Find("Chasis/Top1");
+					sunShieldPiece = transform.Find("Chasis/Top1");
 
 			// While opening, each step activates the next piece (Top1 up to Top5). While closing,
 			// each step hides one piece (Top5 down to Top1).
-			mysunShield.gameObject.active = sunShieldOpen;
+			sunShieldPiece.gameObject.active = sunShieldOpen;
 		}
 
 		if(Input.GetKeyDown(KeyCode.Tab)) {
@@ -328,36 +328,33 @@ public class RoverCommandScript : MonoBehaviour {
 	//Fixed UPDATE
 	public void  FixedUpdate (){
 		activePilot = isPilot;
-		Camera[] myCams;
-		myCams = FindObjectsOfType(typeof(Camera)) as Camera[];
-
 		vehicleRotationSpeed = 0;
 		
-		bool vehicleStopped =false;
+		bool vehicleMoving =false;
 		if(vehicleSpeed!=0 || vehicleSideSpeed!=0 || vehicleRotationSpeed!=0)
-			vehicleStopped = true;
+			vehicleMoving = true;
 		else
-			vehicleStopped = false;
-		bool wasStopped = vehicleStopped;
+			vehicleMoving = false;
+		bool wasMoving = vehicleMoving;
 			
 			
-		// The digit keys pick a light index for this step, in a local apart from the camera index.
-		// Holding Shift then toggles lights[index - 1] in FindObjectsOfType order.
-		int setCamera = 0;
+		// The digit keys pick a light number for this step. Holding Shift then toggles
+		// lights[lightNumber - 1] in FindObjectsOfType order.
+		int lightNumber = 0;
 		if(Input.GetKeyDown(KeyCode.Alpha2))
-				setCamera = 2;
+				lightNumber = 2;
 		else if (Input.GetKeyDown(KeyCode.Alpha4))
-				setCamera = 4;
+				lightNumber = 4;
 		else if (Input.GetKeyDown(KeyCode.Alpha5))
-				setCamera = 5;
+				lightNumber = 5;
 		else if (Input.GetKeyDown(KeyCode.Alpha6))
-				setCamera = 6;
+				lightNumber = 6;
 		else if (Input.GetKeyDown(KeyCode.Alpha7))
-				setCamera = 7;
+				lightNumber = 7;
 		else if (Input.GetKeyDown(KeyCode.Alpha8))
-				setCamera = 8;
+				lightNumber = 8;
 		else if (Input.GetKeyDown(KeyCode.Alpha9))
-				setCamera = 9;
+				lightNumber = 9;
 		else if (Input.GetKeyDown(KeyCode.O)) {
 			isPilot = false;
 			activateSpacesuit();
@@ -367,13 +364,13 @@ public class RoverCommandScript : MonoBehaviour {
 			deactivateSpacesuit();
 		}
 
-		if(setCamera!=0)
+		if(lightNumber!=0)
 		if(Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)) {
 				lights = FindObjectsOfType(typeof(Light)) as Light[];
-			if(setCamera <= lights.Length)
-			lights[(setCamera-1)].enabled = !lights[(setCamera-1)].enabled;
+			if(lightNumber <= lights.Length)
+			lights[(lightNumber-1)].enabled = !lights[(lightNumber-1)].enabled;
 			
-			setCamera = 0;
+			lightNumber = 0;
 		}
 
 		// In astronaut mode the rover takes no driving input.
@@ -414,7 +411,7 @@ public class RoverCommandScript : MonoBehaviour {
 				vehicleSideSpeed = 0.0f;
 		    
 			
-			if(vehicleStopped) {
+			if(vehicleMoving) {
 				// Wheel smoke is only emitted while braking at side speed above 2 or forward speed
 				// above 5.
 				if (Mathf.Abs(vehicleSideSpeed) >2 || Mathf.Abs(vehicleSpeed)>5) {
@@ -426,15 +423,15 @@ public class RoverCommandScript : MonoBehaviour {
 					ParticleEmitter emitterMidRight = (ParticleEmitter)midRight.GetComponent(typeof(ParticleEmitter));
 					emitterMidRight.emit = true;
 				
-					wasStopped = false;
+					wasMoving = false;
 				}
 				
 			}
 		}
 		
-		// Unless the braking branch above cleared wasStopped, both smoke emitters are switched
+		// Unless the braking branch above cleared wasMoving, both smoke emitters are switched
 		// off.
-		if(vehicleStopped==wasStopped) {
+		if(vehicleMoving==wasMoving) {
 			Transform midLeft2 = transform.Find("Chasis/LeftMidWheelJoint/LERShocks/MiddleWheelSmoke");
 			ParticleEmitter emitterMidLeft2 = (ParticleEmitter)midLeft2.GetComponent(typeof(ParticleEmitter));
 			emitterMidLeft2.emit = false;
@@ -484,7 +481,7 @@ public class RoverCommandScript : MonoBehaviour {
 					growDock = 0.0001f;
 				}
 			} else {
-				growDock = 0.0001f * -1;
+				growDock = -0.0001f;
 			}
 		}
 		//////   BEGIN Docking logic
@@ -539,7 +536,7 @@ public class RoverCommandScript : MonoBehaviour {
 			twistAxisAmount = Input.GetAxis("Twist");
 			if(Input.GetAxis("Twist") > 0.3f)
 				vehicleSideSpeed -= 0.01f;
-			else if(Input.GetAxis("Twist") < 0.3f * -1)
+			else if(Input.GetAxis("Twist") < -0.3f)
 				vehicleSideSpeed += 0.01f;
 		}
 
@@ -656,8 +653,6 @@ public class RoverCommandScript : MonoBehaviour {
 		GUI.Label(new Rect(Screen.width-256+roverX.x,Screen.height-roverZ.z,150,50),"R");
 		
 		
-		Vector3 localObjectPos = theChassis.transform.position - currentObject.transform.position;
-			
 		GUI.Label(new Rect(Screen.width-256+objX,Screen.height-objZ-3,150,50),"X");
 		
 		GUI.Box(new Rect(0,Screen.height-280,256,280),"");
@@ -670,10 +665,10 @@ public class RoverCommandScript : MonoBehaviour {
 		int speed = (int)vehicleSpeed;
 		// Side speed is scaled by 10/6.5 and truncated, e.g. 0.65 shows as 1 and anything below
 		// 0.65 shows as 0.
-		int speed1int = (int)(vehicleSideSpeed*10/6.5f);
-		int speed2int = (int)(vehicleRotationSpeed*10);
-		GUI.Label(new Rect(350,Screen.height-30,100,20), "Side:"+speed1int+" KPH");
-		GUI.Label(new Rect(450,Screen.height-30,100,20), "Spin:"+speed2int+" DEG");
+		int sideSpeed = (int)(vehicleSideSpeed*10/6.5f);
+		int spinSpeed = (int)(vehicleRotationSpeed*10);
+		GUI.Label(new Rect(350,Screen.height-30,100,20), "Side:"+sideSpeed+" KPH");
+		GUI.Label(new Rect(450,Screen.height-30,100,20), "Spin:"+spinSpeed+" DEG");
 		GUI.Label(new Rect(550,Screen.height-30,100,20), "Speed:"+speed+" KPH");
 		
 		float rot = theChassis.transform.rotation.eulerAngles.y;
