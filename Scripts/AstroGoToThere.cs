@@ -11,7 +11,7 @@ public class AstroGoToThere : MonoBehaviour {
 	/// <summary>
 	/// Negative means the next timer expiry starts an upward hop lasting hangTime frames.
 	/// </summary>
-	public float upOrDown = .5f * -1;
+	public float upOrDown = -.5f;
 	public float hangTime=60;
 	public void FixedUpdate ()
 	{
@@ -33,7 +33,7 @@ public class AstroGoToThere : MonoBehaviour {
 					else
 					{
 					newTime = Time.frameCount + jumpTime;
-					upOrDown = .5f * -1;
+					upOrDown = -.5f;
 					}
 				}
 				else
@@ -55,20 +55,16 @@ public class AstroGoToThere : MonoBehaviour {
 	public void lookAt(GameObject targetObject, float rangeOfMistake)
 	{
 		this.transform.LookAt(targetObject.transform.position);
-		float x;
-		float z;
 		Quaternion tempRot;
 		tempRot = this.transform.rotation;
-		x = 0;
 		// Zeroing x and z keeps only yaw, so the walker never tilts toward a higher or lower
 		// target; the quaternion is not renormalized.
-		tempRot.x = x; 
+		tempRot.x = 0; 
 		this.transform.rotation = tempRot;
-		z = 0;
 		tempRot = this.transform.rotation;
-		tempRot.z = z;
+		tempRot.z = 0;
 		this.transform.rotation = tempRot;
-		this.transform.Rotate( Vector3.up, Random.Range((rangeOfMistake*-1),rangeOfMistake));
+		this.transform.Rotate( Vector3.up, Random.Range(-rangeOfMistake,rangeOfMistake));
 	}
 	public float distanceTo(GameObject myTarget)
 	{

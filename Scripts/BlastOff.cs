@@ -54,10 +54,10 @@ public class BlastOff : MonoBehaviour {
 		if(sideJet > resetTime)
 		return;
 		var fire = this.transform.Find("Fire");
-		var fireFire = fire.GetComponent<ParticleEmitter>();
+		var mainFire = fire.GetComponent<ParticleEmitter>();
 
 		var blueLight = this.transform.Find("BlueLight");
-		var BLight = blueLight.GetComponent<Light>();
+		var blueLamp = blueLight.GetComponent<Light>();
 
 		var jetTwo = this.transform.Find("SmallJetTwo");
 		var jetTwoFire = jetTwo.GetComponent<ParticleEmitter>();
@@ -66,13 +66,12 @@ public class BlastOff : MonoBehaviour {
 		var jetOneFire = jetOne.GetComponent<ParticleEmitter>();
 
 		var liftSmoke = this.transform.Find("LiftoffSmoke");
-		var Smoke = liftSmoke.GetComponent<ParticleEmitter>();
+		var smoke = liftSmoke.GetComponent<ParticleEmitter>();
 
 		var burnLight = this.transform.Find("BurnLight");
-		var bLight = burnLight.GetComponent<Light>();
+		var burnLamp = burnLight.GetComponent<Light>();
 
-		var spark = SparkStation;
-		var sparkFire =  spark.GetComponent<ParticleEmitter>();
+		var sparkFire = SparkStation.GetComponent<ParticleEmitter>();
 
 
 		// Every decisionSpeed frames sideJet steps up by one, so with the default 20 and resetTime
@@ -90,8 +89,8 @@ public class BlastOff : MonoBehaviour {
 		{
 			if(altitude < startFire)
 			{
-				fireFire.emit = true;
-				Smoke.emit = true;
+				mainFire.emit = true;
+				smoke.emit = true;
 				sparkFire.emit = true;
 				jetOneFire.emit = false;
 				jetTwoFire.emit = false;
@@ -101,9 +100,9 @@ public class BlastOff : MonoBehaviour {
 			{
 				if(altitude > stopsmoke)
 				{
-					Smoke.emit = false;
+					smoke.emit = false;
 					sparkFire.emit = false;
-					bLight.enabled = true;
+					burnLamp.enabled = true;
 				}
 			}
 		}
@@ -121,20 +120,20 @@ public class BlastOff : MonoBehaviour {
 		}
 		if(altitude > 2.5f)
 		{
-			bLight.enabled =true;
+			burnLamp.enabled =true;
 		}
 
 		if(altitude > 15)
 		{
-			bLight.enabled = false;
-			BLight.enabled =true;
+			burnLamp.enabled = false;
+			blueLamp.enabled =true;
 		}
 
 		// Checked after the jet blocks so that above stopfire every flame ends off whatever the
 		// earlier tests set.
 		if(altitude > (stopfire))
 		{
-			fireFire.emit = false;
+			mainFire.emit = false;
 			jetOneFire.emit = false;
 			jetTwoFire.emit=false;
 		}
@@ -143,11 +142,11 @@ public class BlastOff : MonoBehaviour {
 			this.transform.Rotate(Vector3.up * mySpeed); 
 
 		if(altitude > sj1  && altitude <(sj1 +30))
-			this.transform.Rotate(Vector3.up * (mySpeed * -1));
+			this.transform.Rotate(Vector3.up * -mySpeed);
 
 		if(altitude > 1000)
 		{
-			BLight.enabled =false;
+			blueLamp.enabled =false;
 		}
 
 		

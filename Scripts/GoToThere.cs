@@ -34,19 +34,15 @@ public class GoToThere : MonoBehaviour {
 	public void lookAt(GameObject targetObject, float rangeOfMistake)
 	{
 		this.transform.LookAt(targetObject.transform.position);
-		float x;
-		float z;
 		Quaternion tempRot;
 		tempRot = this.transform.rotation;
-		x = 0;
 		// Clearing x and z leaves a yaw-only heading.
-		tempRot.x = x; 
+		tempRot.x = 0; 
 		this.transform.rotation = tempRot;
-		z = 0;
 		tempRot = this.transform.rotation;
-		tempRot.z = z;
+		tempRot.z = 0;
 		this.transform.rotation = tempRot;
-		this.transform.Rotate( Vector3.up, Random.Range((rangeOfMistake*-1),rangeOfMistake));
+		this.transform.Rotate( Vector3.up, Random.Range(-rangeOfMistake,rangeOfMistake));
 	}
 	public float distanceTo(GameObject myTarget)
 	{

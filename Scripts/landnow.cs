@@ -134,7 +134,7 @@ public class landnow : MonoBehaviour {
 				blueLight.enabled=true;
 		} else if (transform.position.y > sj1 && transform.position.y < (sj1+20)) {
 		
-					transform.Rotate (Vector3.up  * (mySpeed*-1));	// this works to turn the whole thing			
+					transform.Rotate (Vector3.up  * -mySpeed);	// this works to turn the whole thing			
 					smoke1.emit = true;
 					smoke2.emit = false;
 					smoke3.emit = false;
@@ -170,19 +170,19 @@ public class landnow : MonoBehaviour {
 				if (myRan==3) {
 					smoke3.emit = true;
 					smoke1.emit=true;
-					transform.Rotate (Vector3.up  * (mySpeed*-1*5));	// this works to turn the whole thing			
+					transform.Rotate (Vector3.up  * (-mySpeed*5));	// this works to turn the whole thing			
 				}
 
 				if (myRan==4) {
 					smoke4.emit = true;
 					smoke6.emit=true;
-					transform.Rotate (Vector3.up  * (mySpeed*-1*5));	// this works to turn the whole thing			
+					transform.Rotate (Vector3.up  * (-mySpeed*5));	// this works to turn the whole thing			
 				}
                                 
 								if (myRan==5) {
 					smoke5.emit = true;
 					smoke2.emit=true;
-					transform.Rotate (Vector3.up  * (mySpeed*-1*5));	// this works to turn the whole thing			
+					transform.Rotate (Vector3.up  * (-mySpeed*5));	// this works to turn the whole thing			
 				}
                                
 								if (myRan==6) {

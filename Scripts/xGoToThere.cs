@@ -54,7 +54,7 @@ public void lookAt(GameObject targetObject, float rangeOfMistake) {
 			rotation.z=0;
 			transform.rotation = rotation;
 			// rangeOfMistake adds a random yaw wobble in degrees; the caller passes 0.
-			transform.Rotate(Vector3.up,Random.Range(rangeOfMistake*-1,rangeOfMistake));
+			transform.Rotate(Vector3.up,Random.Range(-rangeOfMistake,rangeOfMistake));
 }
 	
 public float distanceTo(GameObject myTarget){
