@@ -33,9 +33,9 @@ public class CloneObject : MonoBehaviour
         m_rootClone = this;
         // The copy carries this component with pin still set, so pin is cleared on it straight
         // after.
-        GameObject gameObject = Instantiate(this.gameObject, transform.position + transform.forward * spacer, transform.rotation) as GameObject;
-        gameObject.transform.name = "endClone";
-        nextClone = gameObject.GetComponent("CloneObject") as CloneObject;
+        GameObject clone = Instantiate(this.gameObject, transform.position + transform.forward * spacer, transform.rotation) as GameObject;
+        clone.transform.name = "endClone";
+        nextClone = clone.GetComponent("CloneObject") as CloneObject;
         nextClone.pin = false;
         nextClone.previousClone = this;
         nextClone.rootClone = this;
@@ -206,9 +206,9 @@ public class CloneObject : MonoBehaviour
                 m_propogate = false;
                 if (distanceToPrevious > spacer)
                 {
-                    GameObject gameObject = Instantiate(this.gameObject, transform.position - transform.forward * spacer, transform.rotation) as GameObject;
-                    gameObject.transform.name = "clone";
-                    previousClone = gameObject.GetComponent("CloneObject") as CloneObject;
+                    GameObject clone = Instantiate(this.gameObject, transform.position - transform.forward * spacer, transform.rotation) as GameObject;
+                    clone.transform.name = "clone";
+                    previousClone = clone.GetComponent("CloneObject") as CloneObject;
                     previousClone.rootClone = rootClone;
                     previousClone.endClone = this;
                     previousClone.nextClone = this;
@@ -416,9 +416,9 @@ public class CloneObject : MonoBehaviour
         // past the previous link; a missing previous link gives -1, so this never runs then.
         if (distanceToPrevious > spacer * 2)
         {
-            GameObject gameObject = Instantiate(this.gameObject, previousClone.transform.position + previousClone.transform.forward * spacer, previousClone.transform.rotation) as GameObject;
-            gameObject.transform.name = "clone";
-            previousClone = gameObject.GetComponent("CloneObject") as CloneObject;
+            GameObject clone = Instantiate(this.gameObject, previousClone.transform.position + previousClone.transform.forward * spacer, previousClone.transform.rotation) as GameObject;
+            clone.transform.name = "clone";
+            previousClone = clone.GetComponent("CloneObject") as CloneObject;
             previousClone.nextClone = this;
             previousClone.endClone = endClone;
         }

@@ -7,14 +7,13 @@ public class ProximitySwitch : MonoBehaviour {
 	public void Update ()
 	{
 		// Searching tags every frame covers switches added or removed at runtime.
-		var r = GameObject.FindGameObjectsWithTag("ReedSwitch");
+		var reedSwitches = GameObject.FindGameObjectsWithTag("ReedSwitch");
 
-		bool trueActiveCamera = false;
 		float distance =0;
 		canDock = false;
-		for(int i=0 ; i < r.Length; i++)
+		for(int i=0 ; i < reedSwitches.Length; i++)
 		{
-			distance = distanceTo(r[i]);
+			distance = distanceTo(reedSwitches[i]);
 
 			// Docking counts only within the band from 0.65 to 0.73 units; closer or farther both
 			// stay red.
@@ -27,12 +26,11 @@ public class ProximitySwitch : MonoBehaviour {
 				continue;
 			}
 			canDock = true;
-			trueActiveCamera =true;
 			// The first switch in range is enough to turn the panel green.
 			break;
 		}
 
-		if(trueActiveCamera)
+		if(canDock)
 			this.renderer.material.color = Color.green;
 		else
 			this.renderer.material.color = Color.red;

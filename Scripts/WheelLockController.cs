@@ -11,35 +11,34 @@ public float rotationAngle;
 /// shocks onto the ground hit.
 /// </summary>
 public void Update(){
-	Transform lockimg = transform.Find("LERShocks/LERWheelLock");
-	Transform shockies = transform.Find("LERShocks");
+	Transform wheelLock = transform.Find("LERShocks/LERWheelLock");
+	Transform shocks = transform.Find("LERShocks");
 
 
     WheelHit hit;
 	WheelCollider wheelCollider = (WheelCollider)transform.GetComponent(typeof(WheelCollider));
 
 	float speed=RoverCommandScript.vehicleSpeed;
-	float cspeed=RoverCommandScript.vehicleSideSpeed;
+	float sideSpeed=RoverCommandScript.vehicleSideSpeed;
 	
 	// Steers by travel direction whenever the rover moves forward or sideways; turning on the spot
 	// uses the fixed rotationAngle instead.
-	if(Mathf.Abs(speed) != 0 || Mathf.Abs(cspeed) != 0)
+	if(Mathf.Abs(speed) != 0 || Mathf.Abs(sideSpeed) != 0)
 		{			
-		lockimg.transform.localRotation = Quaternion.identity;
-		var myangle=0.00f;
+		wheelLock.transform.localRotation = Quaternion.identity;
         // The angle is measured from the origin to (speed, sideSpeed) in degrees, so pure forward
         // travel gives 0 and pure sideways travel gives 90.
-        myangle= AngleBetweenPoints(0,0,speed,cspeed);	
-		lockimg.transform.Rotate (Vector3.up * myangle);
+        var angle= AngleBetweenPoints(0,0,speed,sideSpeed);	
+		wheelLock.transform.Rotate (Vector3.up * angle);
 		}
 		else {
 			var wheelSpeed=RoverCommandScript.vehicleRotationSpeed;
 			if (Mathf.Abs(wheelSpeed)>0) {
 				// The rotation is reset only when the angle differs, so it is not rebuilt every
 				// frame while spinning in place.
-				if (lockimg.transform.localEulerAngles.y !=rotationAngle) {				
-					lockimg.transform.localRotation = Quaternion.identity;
-					lockimg.transform.Rotate (Vector3.up * rotationAngle);
+				if (wheelLock.transform.localEulerAngles.y !=rotationAngle) {				
+					wheelLock.transform.localRotation = Quaternion.identity;
+					wheelLock.transform.Rotate (Vector3.up * rotationAngle);
 					}
 				}
 			}
@@ -50,17 +49,17 @@ public void Update(){
     {
     // Moves the lock down to the hit point along the rover's up axis, leaving a fifth of the wheel
     // radius as clearance.
-    var theHeight = lockimg.transform.position.y - (Vector3.Dot (lockimg.transform.position - hit.point, transform.up) -wheelCollider.radius/5);
-		   var cardOrigin = lockimg.transform.position;
-        cardOrigin.y = theHeight;
-        lockimg.transform.position = cardOrigin;
+    var lockHeight = wheelLock.transform.position.y - (Vector3.Dot (wheelLock.transform.position - hit.point, transform.up) -wheelCollider.radius/5);
+		   var lockPosition = wheelLock.transform.position;
+        lockPosition.y = lockHeight;
+        wheelLock.transform.position = lockPosition;
     
     // Works in local position while the offset is measured in world space, so the match is exact
     // only when the parent is unscaled and unrotated.
-    var theHeight2 = shockies.transform.localPosition.y - (Vector3.Dot (shockies.transform.position - hit.point, transform.up) -wheelCollider.radius/2);
-		   var cardOrigin2 = shockies.transform.localPosition;
-        cardOrigin2.y = theHeight2;
-        shockies.transform.localPosition = cardOrigin2;
+    var shocksHeight = shocks.transform.localPosition.y - (Vector3.Dot (shocks.transform.position - hit.point, transform.up) -wheelCollider.radius/2);
+		   var shocksPosition = shocks.transform.localPosition;
+        shocksPosition.y = shocksHeight;
+        shocks.transform.localPosition = shocksPosition;
 		}
 		
 	}

@@ -71,9 +71,9 @@ public class landnow : MonoBehaviour {
 		// is triggered.
 		killall();
 
-		var cardOrigin = transform.position;
-        cardOrigin.y = startHeight;
-        transform.position = cardOrigin;
+		var position = transform.position;
+        position.y = startHeight;
+        transform.position = position;
 		
 	}
 
@@ -98,9 +98,9 @@ public class landnow : MonoBehaviour {
 		// Shift+K restarts the descent from startHeight, even in the middle of a landing.
 		if (Input.GetKeyDown(KeyCode.K)) {
 		if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)) {
-			var cardOrigin = transform.position;
-        	cardOrigin.y = startHeight;
-        		transform.position = cardOrigin;
+			var position = transform.position;
+        	position.y = startHeight;
+        		transform.position = position;
 			landing=true;
 		}
 		}
@@ -223,9 +223,9 @@ public class landnow : MonoBehaviour {
 		// Clamping to landedHeight and calling killall clears landing, which stops the descent
 		// until the next Shift+K.
 		if (transform.position.y < landedHeight) {
-			var cardOrigin = transform.position;
-        		cardOrigin.y = landedHeight;
-        		transform.position = cardOrigin;
+			var position = transform.position;
+        		position.y = landedHeight;
+        		transform.position = position;
 			killall();
 		} else {
 		transform.Translate (Vector3.up * mySpeed);

@@ -12,14 +12,14 @@ public void Update(){
 	Transform wheel = transform.Find("LERWheel");
 
 	float speed=RoverCommandScript.vehicleSpeed; 
-	float cspeed=RoverCommandScript.vehicleSideSpeed;
-	// The square root is never negative, so Abs has no effect; the wheel always rolls the same way
-	// whether the rover moves forward or back.
-	float speed2 = Mathf.Abs(Mathf.Sqrt(speed*speed+cspeed*cspeed));
+	float sideSpeed=RoverCommandScript.vehicleSideSpeed;
+	// The square root is never negative, so the wheel always rolls the same way whether the rover
+	// moves forward or back.
+	float rollSpeed = Mathf.Sqrt(speed*speed+sideSpeed*sideSpeed);
 
 		// The spin is per frame, not scaled by deltaTime, so the visual roll rate depends on the
 		// frame rate.
-		wheel.transform.Rotate (Vector3.right * (speed2*2));
+		wheel.transform.Rotate (Vector3.right * (rollSpeed*2));
 	}
 
 
