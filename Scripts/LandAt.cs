@@ -5,11 +5,9 @@ public class LandAt : MonoBehaviour {
 	public GameObject myTarget;
 
 	/// <summary>
-	/// Reads its transform but changes nothing; myTarget goes unused here.
+	/// Changes nothing; myTarget goes unused here.
 	/// </summary>
 	public void Update ()
 	{
-		Transform stuff;
-		stuff = this.transform;
 	}
 }
